@@ -562,9 +562,8 @@ public class Player : MonoBehaviour
 							if (Input.touches [i].position.y < fire [1] + fire [3]) 
 							{
 							float x, z;
-							// The aim ray always uses the first touch, even when the matching
-							// touch is a later one.
-							Ray ray = Camera.main.ScreenPointToRay((Vector3)Input.touches[0].position);
+							// The aim ray uses the touch in the fire zone.
+							Ray ray = Camera.main.ScreenPointToRay((Vector3)Input.touches[i].position);
 							text.GetComponent<GUIText>().text = " o: " + ray.origin.ToString("G3") + " d: " 
 							+ ray.direction.ToString("G3") + " ss: " + Camera.main.ScreenToWorldPoint(new Vector3(100, 100,
 							Camera.main.nearClipPlane + 5)).ToString("G3");
@@ -682,8 +681,8 @@ public class Player : MonoBehaviour
 				AlignArrow ();
 				GameObject.Find ("leska").GetComponent<Renderer> ().enabled = false;
 			}
-		// A hooked fish escapes after 15 seconds. The image always shows the first fish type,
-		// while the name uses KilledEnemyCost minus 1, so cost must be 1..5 or the lookup throws.
+		// A hooked fish escapes after 15 seconds. The image and the name use KilledEnemyCost minus
+		// 1, so cost must be 1..5 or the lookup throws.
 		if (Global.isEnemyCol && (Time.time - Global.KillTime > 15)) 
 		{
 			string[] whichFish = { "ersh", "chebak", "carp", "shuka", "arap" };
@@ -692,12 +691,12 @@ public class Player : MonoBehaviour
 			GameObject wndCong2 = (mtest.wndCong2 as GameObject);
 			wndCong2.SetActive (true);
 			(GameObject.Find ("img_congr").GetComponent<Image> () as Image).sprite = 
-			Resources.Load<Sprite> ("img/fish_pic/" + whichFish [0]);
+			Resources.Load<Sprite> ("img/fish_pic/" + whichFish [(int)(Global.KilledEnemyCost - 1)]);
 			if (Global.LANGUAGE == 2) 
 			{
 				(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = "Too bad!";
 				(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
-				= "Fish " + whichFishNameEn [(int)(Global.KilledEnemyCost - 1)] + " ruff left you";
+				= "Fish " + whichFishNameEn [(int)(Global.KilledEnemyCost - 1)] + " left you";
 			} else 
 			{
 				(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = "Очень жаль... ";
@@ -814,8 +813,8 @@ public class Player : MonoBehaviour
 						(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
 						= "Weight " + whichFishEn [(int)(Global.KilledEnemyCost - 1)] + " was " +
 							UnityEngine.Random.Range ((int)Global.KilledEnemyCost * 101, (int)Global.KilledEnemyCost * 201) +
-							" grams. For the fish you get $ 100" + (int)Global.KilledEnemyCost + ". To go hunting on the sea you have to catch fish even at $" +
-							(90 - Global.MONEY) + ".";
+							" grams. For the fish you get $" + (int)Global.KilledEnemyCost + ". To go hunting on the sea you have to catch fish even at $" +
+							(90 - Global.MONEY - (int)Global.KilledEnemyCost) + ".";
 					} 
 					else 
 					{
@@ -826,12 +825,11 @@ public class Player : MonoBehaviour
 						UnityEngine.Random.Range((int)Global.KilledEnemyCost * 101, (int)Global.KilledEnemyCost * 201) +
 						" граммов. За нее ты получаешь " + (int)Global.KilledEnemyCost +
 						"$. Чтобы отправиться охотиться на море тебе надо наловить рыбы еще на " +
-						(90 - Global.MONEY)  + "$.";
+						(90 - Global.MONEY - (int)Global.KilledEnemyCost)  + "$.";
 					}
 				}
 			}
-		// Money is added after the message, so the remaining amount shown is computed from the
-		// balance before this catch.
+		// Money is added after the message, so the remaining amount shown takes this catch off.
 		Global.MONEY+=(int)Global.KilledEnemyCost;
 		PlayerPrefs.SetInt("rating", PlayerPrefs.GetInt("rating") + 1);
 		(GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).SubmitRating ();
@@ -868,7 +866,7 @@ public class Player : MonoBehaviour
 			{
 				DeathReset ();
 				(GameObject.Find ("death3").GetComponent<GUITexture> () as GUITexture).enabled = true;
-				if (Global.SFX>0)
+				if (Global.SFX == 0)
 					snd_shoot.Play (5);
 			} 
 			else 

@@ -27,7 +27,7 @@ public class attacdetect : MonoBehaviour {
 				string[] pics = new string[] { "ersh", "chebak", "carp", "shuka", "arap"};
 
 				mtest.wndCong2.SetActive(true);
-				GameObject.Find("img_congr").GetComponent<Image>().sprite = Resources.Load<Sprite>("img/fish_pic/" + pics[0]);
+				GameObject.Find("img_congr").GetComponent<Image>().sprite = Resources.Load<Sprite>("img/fish_pic/" + pics[(int)(transform.parent.transform.parent.GetComponent<move>().fishcost - 1)]);
 				if (Global.LANGUAGE == 2) {
 					// fishcost 1..5 picks the name, e.g. fishcost 3 gives "carp". A value outside
 					// 1..5 throws.
