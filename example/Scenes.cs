@@ -90,17 +90,19 @@ public static class Scenes
         var camera = Make("Main Camera", 0, 0.6f, 0, diver);
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
-        var har = Make("har", 0.3f, -0.3f, 0.8f, diver);
+        // The gun and the arrow resting on it stay clear of the diver's own box.
+        var har = Make("har", 0.3f, -0.3f, 1.2f, diver);
         har.AddComponent<AudioSource>();
         har.AddComponent<ParticleSystem>();
         har.AddComponent<Animation>().AddClip("shot", 0.5f);
         // Turned so that the arrow, 268 degrees off the gun, flies where the diver looks.
-        Make("harpoon1", 0.3f, -0.3f, 0.6f, diver).transform.localEulerAngles = new Vector3(358, 0, 0);
+        Make("harpoon1", 0.3f, -0.3f, 1.2f, diver).transform.localEulerAngles = new Vector3(358, 0, 0);
         player.snd_underw1 = Sound("underw1");
         player.snd_underw2 = Sound("underw2");
         player.snd_shoot = Sound("shoot");
 
         var arrow = Make("arrow", Spawn.x, Spawn.y, Spawn.z).AddComponent<BoxCollider>();
+        arrow.size = new Vector3(0.5f, 0.5f, 0.5f);
         arrow.isTrigger = true;
         Make("water_top", 0, WaterBottom, 0).AddComponent<Renderer>();
         Make("water_bottom", 0, WaterBottom, 0).AddComponent<Renderer>().enabled = false;
