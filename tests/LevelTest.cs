@@ -332,4 +332,38 @@ public class LevelTest : Game
         Host.Frame();
         Assert.Equal(2, UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Count(o => o.name == "Combined mesh"));
     }
+
+    static GameObject Enemy(string name, float x, Vector3 angles)
+    {
+        var fish = new GameObject(name) { tag = "Enemy" };
+        fish.transform.position = new Vector3(x, 0, 0);
+        fish.transform.eulerAngles = angles;
+        return fish;
+    }
+
+    [Fact]
+    public void GroupMover_RunsTheFishNearTheDiverStopsThemFarAndTurnsABlockedOne()
+    {
+        Host.Reset();
+        Host.Scenes["school"] = () =>
+        {
+            new GameObject("diver");
+            Enemy("near", 3, Vector3.zero);
+            Enemy("far", 50, Vector3.zero);
+            Enemy("blocked", -3, new Vector3(90, 0, 0));
+            new GameObject("mover").AddComponent<EnemyMovement>();
+        };
+        Host.Load("school");
+        Host.Frame();
+        Assert.Equal(new Vector3(3, 0, 0.2f), Find("near").transform.position);
+        Assert.Equal(new Vector3(50, 0, 0), Find("far").transform.position);
+        Transform blocked = Find("blocked").transform;
+        Assert.Equal(0, blocked.localEulerAngles.x, 3);
+        Assert.True(Flat(blocked.position, new Vector3(-3, 0, 0)) > 0.05f);
+
+        Diver.transform.position = new Vector3(0, 0, 500);
+        Vector3 near = Find("near").transform.position;
+        Frames(5);
+        Assert.Equal(near, Find("near").transform.position);
+    }
 }
