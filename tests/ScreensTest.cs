@@ -42,7 +42,7 @@ public class ScreensTest : Game
     [Fact]
     public void Menu_RaisesMoneyShowsEnglishPlaysMusicTurnsAdsOnAndLeads()
     {
-        Open("menu", () => { Global.LANGUAGE = 2; Global.MONEY = 3; });
+        Open("menu", () => { Global.LANGUAGE = 2; Global.MONEY = 3; AdvertisementHandler.shown = false; });
         Assert.Equal(20, Global.MONEY);
         Assert.True(Shown("Menu_eng"));
         Assert.True(Played("music"));
