@@ -10,7 +10,7 @@ public static class Scenes
     // DiverWakeUp's spawn pose; the spawn is at the surface, WaterLevel + 1.82.
     static readonly Vector3 Spawn = new Vector3(-26.51f, 883.5482f, -72.04118f);
     static readonly Vector3 SpawnAngles = new Vector3(9.415253f, 288.2329f, 359.1417f);
-    public const float WaterBottom = 883.5482f - 1.82f + 2.28f;
+    const float WaterBottom = 883.5482f - 1.82f + 2.28f;
 
     public static void Register()
     {
@@ -139,7 +139,7 @@ public static class Scenes
         rock.AddComponent<MeshRenderer>().material = Resources.Load<Material>("rock");
     }
 
-    public static Mesh Cube()
+    static Mesh Cube()
     {
         var vertices = new Vector3[8];
         var uv = new Vector2[8];

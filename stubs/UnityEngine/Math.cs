@@ -38,8 +38,6 @@ namespace UnityEngine
             var c = CultureInfo.InvariantCulture;
             return "(" + x.ToString(format, c) + ", " + y.ToString(format, c) + ", " + z.ToString(format, c) + ")";
         }
-
-        public override string ToString() { return ToString("F2"); }
     }
 
     public struct Quaternion

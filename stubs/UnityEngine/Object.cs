@@ -302,7 +302,5 @@ namespace UnityEngine
                 return parentTransform == null ? local : local * parentTransform.worldToLocalMatrix;
             }
         }
-
-        internal override Component Clone() { throw new InvalidOperationException("a transform is copied with its object"); }
     }
 }
