@@ -161,8 +161,8 @@ public static class Scenes
     // A fish on the diver's line of sight, once he has gone under: root, body, hitbox, blood.
     static void Fish(string name, int cost, float ahead)
     {
-        float yaw = SpawnAngles.y * Mathf.Deg2Rad;
-        var fish = Make(name, Spawn.x + Mathf.Sin(yaw) * ahead, Spawn.y - 2 - ahead * 0.1658f, Spawn.z + Mathf.Cos(yaw) * ahead);
+        float yaw = SpawnAngles.y * Mathf.Deg2Rad, drop = Mathf.Sin(SpawnAngles.x * Mathf.Deg2Rad) / Mathf.Cos(SpawnAngles.x * Mathf.Deg2Rad);
+        var fish = Make(name, Spawn.x + Mathf.Sin(yaw) * ahead, Spawn.y - 2 - ahead * drop, Spawn.z + Mathf.Cos(yaw) * ahead);
         fish.tag = "Enemy";
         fish.transform.eulerAngles = new Vector3(0, SpawnAngles.y, 0);
         fish.AddComponent<move>().fishcost = cost;
