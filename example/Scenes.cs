@@ -41,6 +41,7 @@ public static class Scenes
         var go = new GameObject(name);
         go.transform.parent = parent?.transform;
         go.transform.localPosition = new Vector3(x, y, z);
+        go.transform.localRotation = Quaternion.identity;
         return go;
     }
 

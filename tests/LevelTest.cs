@@ -198,12 +198,11 @@ public class LevelTest : Game
     public void Harpoon_ATouchInTheFireZoneAimsWhereItIs()
     {
         Open("1green");
-        Host.Touch(77, 370);
+        Dive();
         Host.Touch(590, 332);
         Host.Frame();
-        Transform camera = Find("Main Camera").transform;
-        Vector3 aim = Find("target").transform.position - camera.position;
-        Assert.True(Flat(aim * 0.1f, camera.forward) < 0.1f);
+        Vector3 look = Diver.transform.forward, flight = Find("arrow").transform.up;
+        Assert.True((flight - look).magnitude < 0.2f);
     }
 
     [Fact]
