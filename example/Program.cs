@@ -1,5 +1,6 @@
 // The host's part, as Unity's player would play it: loads "start", runs frames, and reads commands
-// from standard input, one a line, printing after each what the screen shows.
+// from standard input, one a line, printing after each, once the following frame has run, what the
+// screen shows.
 //   click X Y        a click or tap at X,Y, pixels from the top-left, for one frame
 //   touch X Y [N]    a finger held at X,Y for N frames
 //   key NAME [N]     a key (as in KeyCode) held for N frames
@@ -29,9 +30,11 @@ public static class Program
             if (w[0] == "quit") break;
             try
             {
-                string level = Application.loadedLevelName;
                 Run(w);
-                // A scene loaded at the last frame's end shows from its first frame on.
+                // The screen shows once the following frame has drawn what the command did; a scene
+                // loaded at that frame's end, from its first frame on.
+                string level = Application.loadedLevelName;
+                if (!Host.Quitting) Host.Frame();
                 if (Application.loadedLevelName != level && !Host.Quitting) Host.Frame();
             }
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
