@@ -32,7 +32,11 @@ public static class Scenes
         Host.Scenes["options"] = () => Make("options").AddComponent<Option>().check = Sound("check");
         Host.Scenes["gold"] = () => Make("gold").AddComponent<gold>().check = Sound("check");
         Host.Scenes["help"] = () => Make("help");
-        Host.Scenes["preloader"] = () => Make("preloader").AddComponent<preloader>();
+        Host.Scenes["preloader"] = () =>
+        {
+            Make("preloader").AddComponent<preloader>();
+            Make("p2").AddComponent<GUITexture>();
+        };
         foreach (string level in new[] { "1green", "1lgreen", "1blue", "1dblue" }) Host.Scenes[level] = Level;
     }
 
@@ -70,11 +74,16 @@ public static class Scenes
             return w;
         }
         b.wndMenu = Window("wndMenu");
+        Make("menu_money", parent: b.wndMenu).AddComponent<Text>();
+        Make("hi", parent: b.wndMenu).AddComponent<Text>();
         Make("btnlng2 (4)", parent: b.wndMenu).AddComponent<Image>().sprite = Resources.Load<Sprite>("login");
         b.wndLang = Window("wndLang");
         b.help = Window("help");
         b.wndCong1 = Window("wndCong1", "wnd");
         b.wndCong2 = Window("wndCong2", "wnd");
+        Make("img_congr", parent: b.wndCong2).AddComponent<Image>();
+        Make("ttl_wndCong", parent: b.wndCong2).AddComponent<Text>();
+        Make("ttl_wndCong2", parent: b.wndCong2).AddComponent<Text>();
         b.wndSorry = Window("wndSorry", "wnd");
         b.IcoArrow = Window("IcoArrow");
     }
@@ -121,6 +130,7 @@ public static class Scenes
         var icon = Make("icon");
         icon.AddComponent<GUITexture>();
         icon.AddComponent<PlayInterface>();
+        Make("progress").AddComponent<GUITexture>();
 
         var decor = Make("decor", -80, 850, -50);
         decor.tag = "decor";

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -114,7 +115,10 @@ namespace UnityEngine.SceneManagement
         {
             List<Component> shown = Live().SelectMany(go => go.components).ToList();
             var s = new StringBuilder("level: " + level + "\n");
-            s.Append("textures: " + string.Join(", ", shown.OfType<GUITexture>().Where(t => t.enabled).Select(t => t.name)) + "\n");
+            Camera camera = Camera.main;
+            if (camera) Scene(s, camera.transform, shown);
+            s.Append("textures: " + string.Join(", ", shown.OfType<GUITexture>().Where(t => t.enabled).Select(t => t.name
+                + (t.transform.localScale.x != 1 ? " (" + t.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture) + " wide)" : ""))) + "\n");
             s.Append("images: " + string.Join(", ", shown.OfType<UI.Image>().Where(i => i.enabled)
                 .Select(i => i.name + (i.sprite ? " (" + i.sprite.name + ")" : ""))) + "\n");
             var texts = shown.OfType<GUIText>().Where(t => t.enabled).Select(t => (t.name, t.text))
@@ -124,6 +128,21 @@ namespace UnityEngine.SceneManagement
             s.Append("sounds: " + string.Join(", ", sounds));
             sounds.Clear();
             return s.ToString();
+        }
+
+        // What the camera would draw: fog and sky, the renderers on, and where it sees each body.
+        static void Scene(StringBuilder s, Transform eye, List<Component> shown)
+        {
+            s.Append("fog: " + (RenderSettings.fog ? "on" : "off") + ", skybox: " + (RenderSettings.skybox ? RenderSettings.skybox.name : "none") + "\n");
+            s.Append("renderers: " + string.Join(", ", shown.OfType<Renderer>().Where(r => r.enabled).Select(r => r.name)) + "\n");
+            Transform own = eye;
+            while (own.parent != null) own = own.parent;
+            string Along(Vector3 d, Vector3 axis) { return (MathF.Round(d.x * axis.x + d.y * axis.y + d.z * axis.z, 1) + 0f).ToString("0.0", CultureInfo.InvariantCulture); }
+            foreach (GameObject go in Live().Where(go => go.transform.parent == null && go.transform != own && go.components.OfType<Collider>().Any()))
+            {
+                Vector3 d = go.transform.position - eye.position;
+                s.Append(go.name + ": " + Along(d, eye.forward) + " ahead, " + Along(d, eye.rotation * new Vector3(1, 0, 0)) + " right, " + Along(d, eye.up) + " up\n");
+            }
         }
 
         internal static List<GameObject> Live() { return objects.Where(go => !go.destroyed && go.activeInHierarchy).ToList(); }
