@@ -81,7 +81,7 @@ y1=Screen.height*93/664;
 					Global.MONEY=Global.GOLD;
 				}
 				Global.Suit=1;
-				(GameObject.Find ("bru1").GetComponent<GUITexture> ()).enabled=true;
+				(GameObject.Find (Global.LANGUAGE==2 ? "ben1" : "bru1").GetComponent<GUITexture> ()).enabled=true;
 			}
 			else
 			{	if(Global.SFX==0)
