@@ -39,7 +39,7 @@ public class move : MonoBehaviour {
 	CalcRadius ();
 	// The timing base is re-rolled every physics step in FixedUpdate, so each turn and walk window
 	// gets a fresh value.
-	deltatime=0.4f+1/Random.Range(1,5);
+	deltatime=0.4f+1f/Random.Range(1,5);
 	startmovetime=deltatime*2+Time.time;
 	 LastPosition = transform.position;
 	}
@@ -65,7 +65,7 @@ public class move : MonoBehaviour {
 	
 	
 	void FixedUpdate () {
-	deltatime=0.4f+1/Random.Range(1,5);
+	deltatime=0.4f+1f/Random.Range(1,5);
 	diver=GameObject.Find ("diver");
 		LastPosition = transform.position;
 		// The killed state is only entered when the global name matches this object's name, so two
@@ -173,6 +173,7 @@ public class move : MonoBehaviour {
 		float i;
 		float tx,tz,mxz;
 		int mrr=0;
+		float below=TerrY;
 		mxz=1000;
 		for(i=0f;i<360f;i+=30f)
 		{
@@ -190,6 +191,7 @@ public class move : MonoBehaviour {
 			}
 		}}
 		transform.eulerAngles=new Vector3(0,mrr,0);
+		TerrY=below;
 	}
 	/// <summary>
 	/// Distance is measured in the horizontal XZ plane only, so depth difference does not affect
