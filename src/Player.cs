@@ -166,13 +166,16 @@ public class Player : MonoBehaviour
 	}
 
 
-	void FixedUpdate() 
+	void Update() 
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.LoadLevel("menu");
 		}
+	}
 
+	void FixedUpdate() 
+	{
 		// While the menu is open the remaining breath is saved in dTime; when it closes
 		// UpTimeWater is rebuilt from it, so time spent in the menu does not drown the diver.
 		if ((GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).wndMenu.activeSelf) {
@@ -719,10 +722,11 @@ public class Player : MonoBehaviour
 
 	/// <summary>
 	/// Triggers only matter while a fish is hooked. The parent-of-parent lookup throws for shallow
-	/// hierarchies; the empty catch turns that into no catch.
+	/// hierarchies; the empty catch, around the lookup alone, turns that into no catch.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
+		bool landed = false;
 		try
 		{
 			if (Global.KilledEnemy != "") 
@@ -730,17 +734,20 @@ public class Player : MonoBehaviour
 				if ((other.gameObject.name == "arrow") || (other.gameObject.transform.parent.gameObject.
 					transform.parent.gameObject.name == Global.KilledEnemy)) 
 				{	
-					TriggerApply();
+					landed = true;
 				}
 			}	
 		}
 		catch
 		{
 		}
+		if (landed)
+			TriggerApply();
 	}
 
 	void OnTriggerStay(Collider other)
 	{
+		bool landed = false;
 		try
 		{
 			if (Global.KilledEnemy != "") 
@@ -748,13 +755,15 @@ public class Player : MonoBehaviour
 				if ((other.gameObject.name == "arrow") || (other.gameObject.transform.parent.gameObject.
 					transform.parent.gameObject.name == Global.KilledEnemy)) 
 				{	
-					TriggerApply();
+					landed = true;
 				}
 			}
 		}
 		catch
 		{
 		}
+		if (landed)
+			TriggerApply();
 	}
 
 	/// <summary>
