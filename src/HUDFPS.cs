@@ -42,7 +42,7 @@ public class HUDFPS : MonoBehaviour
 		
 	timeleft -= Time.deltaTime;
     // Time.timeScale/deltaTime reads 0 while the game is paused, so pauses pull the average down.
-    accum += Time.timeScale/Time.deltaTime;
+    accum += Time.deltaTime > 0 ? Time.timeScale/Time.deltaTime : 0;
     frames++;
  
         // Interval ended - update GUI text and start new interval

@@ -54,7 +54,7 @@ public class PlayInterface :  MonoBehaviour
     void IcoHookPos(string IcoName)
     {
         GameObject.Find(IcoName).GetComponent<GUITexture>().transform.position =
-            new Vector3((float) (1d - 2d*w/Screen.width), (float) (3d - h/(double) Screen.height),
+            new Vector3((float) (1d - 2d*w/Screen.width), (float) (1d - h/(double) Screen.height),
                 GameObject.Find(IcoName).GetComponent<GUITexture>().transform.position.z);
     }
 
