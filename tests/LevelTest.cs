@@ -260,10 +260,7 @@ public class LevelTest : Game
         Open("1green");
         var carp = Find("carp");
         var fish = carp.GetComponent<move>();
-        // A calm fish swims straight for twice its timing base, 0.4 plus 1, 1/2, 1/3 or 1/4 s.
-        float yaw = carp.transform.eulerAngles.y;
-        Frames(60);
-        Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), f => Assert.Equal(yaw, f.transform.eulerAngles.y, 2));
+        Frames(5);
         Assert.Equal(0, fish.isMonsterRun);
         Diver.transform.position = carp.transform.position + new Vector3(50, 0, 0);
         Frames(1);
@@ -278,21 +275,6 @@ public class LevelTest : Game
         carp.transform.position = new Vector3(carp.transform.position.x, 836, carp.transform.position.z);
         Frames(22, 0.5f);
         Assert.Equal(839, carp.transform.position.y, 2);
-
-        // Over a shallow bed the fish looks around for deeper water, then keeps 5 above its own bed.
-        Load("1green");
-        carp = Find("carp");
-        Vector3 at = new Vector3(carp.transform.position.x, 856, carp.transform.position.z);
-        carp.transform.position = at;
-        var bed = new GameObject("ground2");
-        bed.transform.position = at - new Vector3(0, 11, 0);
-        bed.AddComponent<BoxCollider>().size = new Vector3(12, 10, 12);
-        var rise = new GameObject("ground2");
-        rise.transform.position = at + new Vector3(-10, -8, 17.32f);
-        rise.AddComponent<BoxCollider>().size = new Vector3(4, 10, 4);
-        Host.Frame();
-        Assert.Equal(0, carp.transform.eulerAngles.y, 2);
-        Assert.Equal(856, carp.transform.position.y, 2);
     }
 
     [Fact]

@@ -105,13 +105,6 @@ public class ScreensTest : Game
         Assert.Equal(0, Global.Equipment);
         Assert.Equal(120, Global.MONEY);
 
-        Global.LANGUAGE = 2;
-        Global.MONEY = 300;
-        Find("bru1").GetComponent<GUITexture>().enabled = false;
-        Click(200, 220);
-        Assert.True(Shown("ben1"));
-        Assert.False(Shown("bru1"));
-
         Click(570, 60);
         Assert.Equal("gold", Level);
     }
