@@ -79,7 +79,7 @@ public class Player : MonoBehaviour
 		h = Screen.height*96/664;;
 		if (GUI.Button (new Rect (x,y,w,h), "")) 
 		{
-			(GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).ShowMenu();
+			GameObject.Find ("Canvas").GetComponent<btn_wnd> ().ShowMenu();
 		}
 
 
@@ -178,21 +178,21 @@ public class Player : MonoBehaviour
 	{
 		// While the menu is open the remaining breath is saved in dTime; when it closes
 		// UpTimeWater is rebuilt from it, so time spent in the menu does not drown the diver.
-		if ((GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).wndMenu.activeSelf) {
+		if (GameObject.Find ("Canvas").GetComponent<btn_wnd> ().wndMenu.activeSelf) {
 			if (setMenuTimer == false) {
 				setMenuTimer = true;
 				dTime = UpTimeWater - Time.time;
 			}
 		}
 		if (setMenuTimer) {
-			if (!(GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).wndMenu.activeSelf) {
+			if (!GameObject.Find ("Canvas").GetComponent<btn_wnd> ().wndMenu.activeSelf) {
 				setMenuTimer = false;
 				UpTimeWater = Time.time + dTime;
 			}
 		}
 
 		// At the surface breath refills every step, and the bubble counter n restarts at 1.
-		if (transform.position.y > Global.WaterLevel && !(GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).wndMenu.activeSelf) 
+		if (transform.position.y > Global.WaterLevel && !GameObject.Find ("Canvas").GetComponent<btn_wnd> ().wndMenu.activeSelf) 
 		{
 			UpTimeWater = Time.time+Global.TimeWater;
 			n=1;
@@ -226,7 +226,7 @@ public class Player : MonoBehaviour
 			if (diver.transform.position.y < Global.WaterLevel - 5f) {
 				if ((Application.loadedLevelName == "1green") && (Global.Graphics > 0) && (Global.SFX == 0) && 
 					(!GameObject.Find ("bulk").GetComponent<AudioSource> ().isPlaying) &&
-					!(GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).wndMenu.activeSelf) {
+					!GameObject.Find ("Canvas").GetComponent<btn_wnd> ().wndMenu.activeSelf) {
 					GameObject.Find ("bulk").GetComponent<AudioSource> ().Play ();
 				}
 				if (Global.Graphics > 0) {
@@ -262,7 +262,7 @@ public class Player : MonoBehaviour
 	// Entering water is detected by the top water renderer still being on; disabling it below
 	// makes this block run once per dive.
 	if (GameObject.Find ("diver").transform.position.y < Global.WaterLevel+0.5f && 
-		(GameObject.Find ("water_top").GetComponent<Renderer> () as Renderer).enabled == true) 
+		GameObject.Find ("water_top").GetComponent<Renderer> ().enabled == true) 
 		{
 			if ((Global.Graphics > 0) && (Global.SFX == 0) && (Application.loadedLevelName == "1green")) 
 			{
@@ -317,7 +317,7 @@ public class Player : MonoBehaviour
 		// Surfacing is detected by the bottom water renderer still being on; it is turned off here
 		// so this runs once per surfacing.
 		if (GameObject.Find ("diver").transform.position.y > Global.WaterLevel && 
-			(GameObject.Find ("water_bottom").GetComponent<Renderer> () as Renderer).enabled == true) 
+			GameObject.Find ("water_bottom").GetComponent<Renderer> ().enabled == true) 
 		{
 			if (Time.time > 3f && Global.SFX==0 && Global.Graphics>0 && Application.loadedLevelName=="1green")
 			{
@@ -423,7 +423,7 @@ public class Player : MonoBehaviour
 		float angles = 0.0175f * diver.transform.eulerAngles.y;
 		x = Mathf.Sin (angles) * z;
 		y = Mathf.Cos (angles) * z;
-		angles = 0.0175f * (camera as GameObject).transform.eulerAngles.x;
+		angles = 0.0175f * camera.transform.eulerAngles.x;
 		x1 = Mathf.Cos (angles)*1.5f;
 		ARROW.transform.eulerAngles = new Vector3(Cylinder.transform.eulerAngles.x - 268f, Cylinder.transform.eulerAngles.y, Cylinder.transform.eulerAngles.z);
 
@@ -691,19 +691,18 @@ public class Player : MonoBehaviour
 			string[] whichFish = { "ersh", "chebak", "carp", "shuka", "arap" };
 			string[] whichFishName = { "ерш", "чебак", "карп", "щука", "арапайма" };
 			string[] whichFishNameEn = { "ruff", "rudd", "carp", "pike", "arapaima" };
-			GameObject wndCong2 = (mtest.wndCong2 as GameObject);
-			wndCong2.SetActive (true);
-			(GameObject.Find ("img_congr").GetComponent<Image> () as Image).sprite = 
+			mtest.wndCong2.SetActive (true);
+			GameObject.Find ("img_congr").GetComponent<Image> ().sprite = 
 			Resources.Load<Sprite> ("img/fish_pic/" + whichFish [(int)(Global.KilledEnemyCost - 1)]);
 			if (Global.LANGUAGE == 2) 
 			{
-				(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = "Too bad!";
-				(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
+				GameObject.Find ("ttl_wndCong").GetComponent<Text> ().text = "Too bad!";
+				GameObject.Find ("ttl_wndCong2").GetComponent<Text> ().text
 				= "Fish " + whichFishNameEn [(int)(Global.KilledEnemyCost - 1)] + " left you";
 			} else 
 			{
-				(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = "Очень жаль... ";
-				(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
+				GameObject.Find ("ttl_wndCong").GetComponent<Text> ().text = "Очень жаль... ";
+				GameObject.Find ("ttl_wndCong2").GetComponent<Text> ().text
 				= "Рыба " + whichFishName [(int)(Global.KilledEnemyCost - 1)] + " успела уйти от тебя!";
 			}
 			// Clearing KilledEnemy, cost and isEnemyCol together returns to the no-catch state;
@@ -790,22 +789,22 @@ public class Player : MonoBehaviour
 			if ((Global.MONEY < 90) && (Global.MONEY + Global.KilledEnemyCost >= 90)
 				|| (Global.MONEY >= 90))
 			{
-				(GameObject.Find ("img_congr").GetComponent<Image> () as Image).sprite = Resources.Load<Sprite> 
+				GameObject.Find ("img_congr").GetComponent<Image> ().sprite = Resources.Load<Sprite> 
 					("img/fish_pic/" + whichFish [(int)(Global.KilledEnemyCost - 1)]);
 				if (Global.LANGUAGE == 2) 
 				{
-					(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = 
+					GameObject.Find ("ttl_wndCong").GetComponent<Text> ().text = 
 						"You caught " + whichFishNameEn [(int)(Global.KilledEnemyCost - 1)] + "!";
-					(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
+					GameObject.Find ("ttl_wndCong2").GetComponent<Text> ().text
 					= "Weight " + whichFishEn [(int)(Global.KilledEnemyCost - 1)] +
 						" was " + UnityEngine.Random.Range((int)Global.KilledEnemyCost * 101, (int)Global.KilledEnemyCost * 201) +
 						" grams. Congratulations! You got enough money to start an underwater hunt on the sea! Go to the menu and start the hunt in a new place!";
 				} 
 				else 
 				{
-					(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = 
+					GameObject.Find ("ttl_wndCong").GetComponent<Text> ().text = 
 						"Ты поймал " + whichFishName [(int)(Global.KilledEnemyCost - 1)] + "!";
-					(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
+					GameObject.Find ("ttl_wndCong2").GetComponent<Text> ().text
 					= "Вес " + whichFish1 [(int)(Global.KilledEnemyCost - 1)] + " составил " +
 					UnityEngine.Random.Range((int)Global.KilledEnemyCost * 101, (int)Global.KilledEnemyCost * 201) +
 					" граммов. Поздравляю! Ты накопил достаточно денег, чтобы начать подводную охоту на море! Перейди в меню и начни охоту в новом месте!";
@@ -813,13 +812,13 @@ public class Player : MonoBehaviour
 				}
 				else if (Global.MONEY < 90)
 				{
-					(GameObject.Find ("img_congr").GetComponent<Image> () as Image).sprite = Resources.Load<Sprite> 
+					GameObject.Find ("img_congr").GetComponent<Image> ().sprite = Resources.Load<Sprite> 
 					("img/fish_pic/" + whichFish [(int)(Global.KilledEnemyCost - 1)]);
 					if (Global.LANGUAGE == 2) 
 					{
-						(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = 
+						GameObject.Find ("ttl_wndCong").GetComponent<Text> ().text = 
 					"You caught " + whichFishNameEn [(int)(Global.KilledEnemyCost - 1)] + "!";
-						(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
+						GameObject.Find ("ttl_wndCong2").GetComponent<Text> ().text
 						= "Weight " + whichFishEn [(int)(Global.KilledEnemyCost - 1)] + " was " +
 							UnityEngine.Random.Range ((int)Global.KilledEnemyCost * 101, (int)Global.KilledEnemyCost * 201) +
 							" grams. For the fish you get $" + (int)Global.KilledEnemyCost + ". To go hunting on the sea you have to catch fish even at $" +
@@ -827,9 +826,9 @@ public class Player : MonoBehaviour
 					} 
 					else 
 					{
-						(GameObject.Find ("ttl_wndCong").GetComponent<Text> () as Text).text = 
+						GameObject.Find ("ttl_wndCong").GetComponent<Text> ().text = 
 						"Ты поймал " + whichFishName [(int)(Global.KilledEnemyCost - 1)] + "!";
-						(GameObject.Find ("ttl_wndCong2").GetComponent<Text> () as Text).text
+						GameObject.Find ("ttl_wndCong2").GetComponent<Text> ().text
 						= "Вес " + whichFish1 [(int)(Global.KilledEnemyCost - 1)] + " составил " +
 						UnityEngine.Random.Range((int)Global.KilledEnemyCost * 101, (int)Global.KilledEnemyCost * 201) +
 						" граммов. За нее ты получаешь " + (int)Global.KilledEnemyCost +
@@ -841,7 +840,7 @@ public class Player : MonoBehaviour
 		// Money is added after the message, so the remaining amount shown takes this catch off.
 		Global.MONEY+=(int)Global.KilledEnemyCost;
 		PlayerPrefs.SetInt("rating", PlayerPrefs.GetInt("rating") + 1);
-		(GameObject.Find ("Canvas").GetComponent<btn_wnd> () as btn_wnd).SubmitRating ();
+		GameObject.Find ("Canvas").GetComponent<btn_wnd> ().SubmitRating ();
 		Destroy (GameObject.Find (Global.KilledEnemy));
 		Global.KilledEnemy = "";
 		Global.KilledEnemyCost=0;
@@ -851,7 +850,7 @@ public class Player : MonoBehaviour
 
 		// Picks one of two catch sounds, about half each.
 		if (UnityEngine.Random.Range (0, 100) > 50) 
-			(GameObject.Find ("wuu2").GetComponent<AudioSource> () as AudioSource).Play ();
+			GameObject.Find ("wuu2").GetComponent<AudioSource> ().Play ();
 		else 
 			GetComponent<AudioSource>().Play ();
 	}
@@ -874,7 +873,7 @@ public class Player : MonoBehaviour
 			if (waterProt < 0) 
 			{
 				DeathReset ();
-				(GameObject.Find ("death3").GetComponent<GUITexture> () as GUITexture).enabled = true;
+				GameObject.Find ("death3").GetComponent<GUITexture> ().enabled = true;
 				if (Global.SFX == 0)
 					snd_shoot.Play (5);
 			} 
@@ -891,12 +890,12 @@ public class Player : MonoBehaviour
 					}
 					if (waterProt > (1 - x)) 
 					{ 
-						(GameObject.Find ("death3").GetComponent<GUITexture> () as GUITexture).enabled = true;
+						GameObject.Find ("death3").GetComponent<GUITexture> ().enabled = true;
 						GameObject.Find ("Sphere").GetComponent<ParticleSystem> ().Emit (3);
 					} 
 					else 
 					{
-						(GameObject.Find ("death3").GetComponent<GUITexture> () as GUITexture).enabled = false;
+						GameObject.Find ("death3").GetComponent<GUITexture> ().enabled = false;
 						if (waterProt<(1-x-delta))
 							x=x+2*delta;
 					}
@@ -910,10 +909,10 @@ public class Player : MonoBehaviour
 						delta = 0.35f;
 					}
 					if (waterProt > (3 - x)) 
-						(GameObject.Find ("death2").GetComponent<GUITexture> () as GUITexture).enabled = true;
+						GameObject.Find ("death2").GetComponent<GUITexture> ().enabled = true;
 					else 
 					{
-						(GameObject.Find ("death2").GetComponent<GUITexture> () as GUITexture).enabled = false;
+						GameObject.Find ("death2").GetComponent<GUITexture> ().enabled = false;
 						if (waterProt<(3-x-delta))
 							x=x+2*delta;
 					}
@@ -927,10 +926,10 @@ public class Player : MonoBehaviour
 						delta = 0.7f;
 					}
 					if (waterProt > (7 - x)) 
-						(GameObject.Find ("death1").GetComponent<GUITexture> () as GUITexture).enabled = true;
+						GameObject.Find ("death1").GetComponent<GUITexture> ().enabled = true;
 					else 
 					{
-						(GameObject.Find ("death1").GetComponent<GUITexture> () as GUITexture).enabled = false;
+						GameObject.Find ("death1").GetComponent<GUITexture> ().enabled = false;
 						if (waterProt<(7-x-delta))
 							x=x+2*delta;
 					}
@@ -938,9 +937,9 @@ public class Player : MonoBehaviour
 		} 
 		else 
 		{
-			(GameObject.Find ("death1").GetComponent<GUITexture> () as GUITexture).enabled = false;
-			(GameObject.Find ("death2").GetComponent<GUITexture> () as GUITexture).enabled = false;
-			(GameObject.Find ("death3").GetComponent<GUITexture> () as GUITexture).enabled = false;
+			GameObject.Find ("death1").GetComponent<GUITexture> ().enabled = false;
+			GameObject.Find ("death2").GetComponent<GUITexture> ().enabled = false;
+			GameObject.Find ("death3").GetComponent<GUITexture> ().enabled = false;
 		}
 	}
 	
@@ -951,9 +950,9 @@ public class Player : MonoBehaviour
 	private void DeathReset()
 	{
 		if (Global.LANGUAGE == 1)
-			(GameObject.Find ("drowned").GetComponent<GUITexture> () as GUITexture).enabled = true;
+			GameObject.Find ("drowned").GetComponent<GUITexture> ().enabled = true;
 		else 
-			(GameObject.Find ("drowned_eng").GetComponent<GUITexture> () as GUITexture).enabled = true;
+			GameObject.Find ("drowned_eng").GetComponent<GUITexture> ().enabled = true;
 		Global.MONEY = 0;
 		if (Global.GOLD > Global.MONEY) Global.MONEY = Global.GOLD;
 		Global.isDead = true;
@@ -981,11 +980,11 @@ public class Player : MonoBehaviour
 		transform.eulerAngles = new Vector3 (9.415253f, 288.2329f, 359.1417f);
 		GameObject.Find ("Plane").transform.position = new Vector3 (0, 830, 0);
 		GetComponent<GameSpace4>().Set (1);
-		(GameObject.Find ("drowned").GetComponent<GUITexture> () as GUITexture).enabled = false;
-		(GameObject.Find ("drowned_eng").GetComponent<GUITexture> () as GUITexture).enabled = false;
-		(GameObject.Find ("death3").GetComponent<GUITexture> () as GUITexture).enabled = false;
-		(GameObject.Find ("death2").GetComponent<GUITexture> () as GUITexture).enabled = false;
-		(GameObject.Find ("death1").GetComponent<GUITexture> () as GUITexture).enabled = false;
+		GameObject.Find ("drowned").GetComponent<GUITexture> ().enabled = false;
+		GameObject.Find ("drowned_eng").GetComponent<GUITexture> ().enabled = false;
+		GameObject.Find ("death3").GetComponent<GUITexture> ().enabled = false;
+		GameObject.Find ("death2").GetComponent<GUITexture> ().enabled = false;
+		GameObject.Find ("death1").GetComponent<GUITexture> ().enabled = false;
 		AlignArrow ();
 		// isDead is cleared last, after the overlays and arrow are reset, since FixedUpdate only
 		// reads input while isDead is false.
