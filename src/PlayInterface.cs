@@ -29,7 +29,6 @@ public class PlayInterface :  MonoBehaviour
 
     void Update()
     {
-        int ua;
     }
 
     void OnGUI()

@@ -199,7 +199,6 @@ public class move : MonoBehaviour {
 	/// </summary>
 	void IsPlayerNear () // monster run or not
 	{
-		float f=0;
 
 // monster not run in near player
 		CalcRadius ();

@@ -31,11 +31,6 @@ public class preloader : MonoBehaviour {
 	{
 	
 		if (async!=null) { if (isLoading) {
-			// Layout values are scaled from a 1179 by 664 reference screen.
-			float kfo=Screen.width*256/1179;
-			float kfo2=Screen.height*528/664;
-			float kfo3=Screen.width*635/1179;
-			float kfo4=Screen.height*64/664;
 				GameObject.Find ("p2").transform.localScale=new Vector3(0.02f,0.05f,1)+new Vector3(async.progress*0.696f,0,0);
 				GameObject.Find ("p2").transform.position=new Vector3(0.16f,0.94f,4)+new Vector3(async.progress*0.35f,0,0);
 			}
