@@ -691,7 +691,7 @@ public class Player : MonoBehaviour
 			string[] whichFish = { "ersh", "chebak", "carp", "shuka", "arap" };
 			string[] whichFishName = { "ерш", "чебак", "карп", "щука", "арапайма" };
 			string[] whichFishNameEn = { "ruff", "rudd", "carp", "pike", "arapaima" };
-			mtest.wndCong2.SetActive (true);
+			SharedWindows.wndCong2.SetActive (true);
 			GameObject.Find ("img_congr").GetComponent<Image> ().sprite = 
 			Resources.Load<Sprite> ("img/fish_pic/" + whichFish [(int)(Global.KilledEnemyCost - 1)]);
 			if (Global.LANGUAGE == 2) 
@@ -780,10 +780,10 @@ public class Player : MonoBehaviour
 		// is 0.
 		if ((Application.loadedLevelName == "1green") && (PlayerPrefs.GetInt ("notice") == 0)) 
 		{
-			mtest.IcoArrow.SetActive (false);
-			if (mtest.wndCong1.activeSelf) 
-				mtest.wndCong1.SetActive (false);
-			mtest.wndCong2.SetActive (true);
+			SharedWindows.IcoArrow.SetActive (false);
+			if (SharedWindows.wndCong1.activeSelf) 
+				SharedWindows.wndCong1.SetActive (false);
+			SharedWindows.wndCong2.SetActive (true);
 			// 90 is the money needed to unlock the sea. The first branch covers reaching it with
 			// this fish or already having it.
 			if ((Global.MONEY < 90) && (Global.MONEY + Global.KilledEnemyCost >= 90)

@@ -26,7 +26,7 @@ public class attacdetect : MonoBehaviour {
 				string[] EN = new string[] { "ruff", "rudd", "carp", "pike", "arapaima"};
 				string[] pics = new string[] { "ersh", "chebak", "carp", "shuka", "arap"};
 
-				mtest.wndCong2.SetActive(true);
+				SharedWindows.wndCong2.SetActive(true);
 				GameObject.Find("img_congr").GetComponent<Image>().sprite = Resources.Load<Sprite>("img/fish_pic/" + pics[(int)(transform.parent.transform.parent.GetComponent<move>().fishcost - 1)]);
 				if (Global.LANGUAGE == 2) {
 					// fishcost 1..5 picks the name, e.g. fishcost 3 gives "carp". A value outside

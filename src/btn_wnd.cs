@@ -29,11 +29,11 @@ public class btn_wnd : MonoBehaviour {
     void Start () {
         PlayGameServices.init("YOUR_CLIENT_ID.apps.googleusercontent.com", true, true, true);
 
-        // Stored in mtest statics so attacdetect can open wndCong2 without a scene lookup.
-        mtest.IcoArrow = IcoArrow;
-        mtest.wndCong1 = wndCong1;
-        mtest.wndCong2 = wndCong2;
-        mtest.wndSorry = wndSorry;
+        // Stored in SharedWindows so attacdetect can open wndCong2 without a scene lookup.
+        SharedWindows.IcoArrow = IcoArrow;
+        SharedWindows.wndCong1 = wndCong1;
+        SharedWindows.wndCong2 = wndCong2;
+        SharedWindows.wndSorry = wndSorry;
         Global.Ads = 0;
 		if (Global.GOLD == 0) {
 			Global.Ads = 1;

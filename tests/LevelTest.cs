@@ -214,7 +214,7 @@ public class LevelTest : Game
         Assert.True(Global.isEnemyCol);
         Assert.Equal("Good job! You strike carp!", Text("ttl_wndCong"));
         Assert.Equal("carp", Find("img_congr").GetComponent<UnityEngine.UI.Image>().sprite.name);
-        Assert.True(mtest.wndCong2.activeSelf);
+        Assert.True(SharedWindows.wndCong2.activeSelf);
         Transform body = Find("carp").transform.GetChild(0);
         Assert.Equal("eat", body.GetComponent<Animation>().playing);
         Assert.True(body.GetChild(0).GetChild(0).GetComponent<ParticleEmitter>().emit);

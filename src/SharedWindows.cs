@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shared slots for message windows and the arrow icon, reachable from any scene.
 /// </summary>
-public static class mtest {
+public static class SharedWindows {
 public static GameObject wndCong1;
 public static GameObject wndCong2;
 public static GameObject wndSorry;
