@@ -24,18 +24,18 @@ public class CatchHand : MonoBehaviour {
 		double x;
 		double z;
 		double y;
-		float angl;
+		float angle;
 		GameObject arrow=GameObject.Find("arrow");
 		GameObject player=GameObject.Find("diver");
-		GameObject collid=GameObject.Find("Cylinder");
-		GameObject camer=GameObject.Find("Main Camera");
-		angl=0.0175f*player.transform.eulerAngles.y;
+		GameObject cylinder=GameObject.Find("Cylinder");
+		GameObject camera=GameObject.Find("Main Camera");
+		angle=0.0175f*player.transform.eulerAngles.y;
 		xz=0.63;
-		x=Mathf.Sin (angl)*xz;
-		z=Mathf.Cos (angl)*xz;
-		angl=0.0175f*camer.transform.eulerAngles.x;
-		y=Mathf.Sin (angl)*0.6f;
-		arrow.transform.eulerAngles=new Vector3(collid.transform.eulerAngles.x,collid.transform.eulerAngles.y,collid.transform.eulerAngles.z);
-		arrow.transform.position=new Vector3(collid.transform.position.x+(float)x,collid.transform.position.y-(float)y,collid.transform.position.z+(float)z);
+		x=Mathf.Sin (angle)*xz;
+		z=Mathf.Cos (angle)*xz;
+		angle=0.0175f*camera.transform.eulerAngles.x;
+		y=Mathf.Sin (angle)*0.6f;
+		arrow.transform.eulerAngles=new Vector3(cylinder.transform.eulerAngles.x,cylinder.transform.eulerAngles.y,cylinder.transform.eulerAngles.z);
+		arrow.transform.position=new Vector3(cylinder.transform.position.x+(float)x,cylinder.transform.position.y-(float)y,cylinder.transform.position.z+(float)z);
 	}
 }

@@ -47,8 +47,8 @@ public class EnemyMovement : MonoBehaviour {
 			}
 			// Turning stops about two seconds after it began; the random part shortens that by a
 			// whole number of seconds.
-			double qx=(Time.time-turnTime[i])+Random.Range(1,3)/2;
-				if(qx>2)
+			double turned=(Time.time-turnTime[i])+Random.Range(1,3)/2;
+				if(turned>2)
 				{
 					isTurning[i]=0;
 				}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class HUDFPS : MonoBehaviour
 {
-	private bool  debuggg; // debug mode
+	private bool  debugMode;
     public  float  updateInterval = 0.5f;
 
     private float accum   = 0f; // FPS accumulated over the interval
@@ -17,8 +17,8 @@ public class HUDFPS : MonoBehaviour
 	private int interval = 3;
 	private int cnt = 0;
 	private bool GroundDisabled;
-	private float m20 = 0;
-	private float m30 = 0;
+	private float above20 = 0;
+	private float above40 = 0;
 	private float m40 = 0;
 	private float m50 = 0;
 	private float alert = 0;
@@ -56,8 +56,8 @@ public class HUDFPS : MonoBehaviour
 			// last check, used as the divisor for the ratios.
 			if(fps < 4) alert++;
 			if(fps < 10) cnt++;
-            if(fps > 20) m20++;
-			if(fps > 40) m30++;
+            if(fps > 20) above20++;
+			if(fps > 40) above40++;
 			sumcnt++;
 			// Runs only while no level is stored yet; the GraphicsSet pref then blocks it on later
 			// launches.
@@ -68,8 +68,8 @@ public class HUDFPS : MonoBehaviour
 				PlayerPrefs.SetInt("GraphicsSet", 1);
 				// Ratios use every interval since Start, e.g. 9 of 10 intervals above 20 FPS gives
 				// 0.9 and level 1; the >40 test runs second, so level 2 wins when both hold.
-				if(m20/sumcnt > 0.8f) Global.Graphics = 1;
-				if(m30/sumcnt > 0.8f) Global.Graphics = 2;
+				if(above20/sumcnt > 0.8f) Global.Graphics = 1;
+				if(above40/sumcnt > 0.8f) Global.Graphics = 2;
 				GameObject.Find("diver").GetComponent<GameSpace4>().Start();
 			}
 			
@@ -102,7 +102,7 @@ public class HUDFPS : MonoBehaviour
 				sumcnt = 0;
 				
 			}
-			if(debuggg) GetComponent<UnityEngine.UI.Text>().text = format +" : "+cnt;
+			if(debugMode) GetComponent<UnityEngine.UI.Text>().text = format +" : "+cnt;
             accum = 0f;
 			frames = 0;
 		}

@@ -14,8 +14,8 @@ public class Player : MonoBehaviour
 	private float speed = 0.7f;
 	private float jumpSpeed = 8.0f;
 	private float gravity = 20.0f;
-	private float shootLenght = 150f;
-	private float tan = 0.6f;
+	private float shootLength = 150f;
+	private float gunOffset = 0.6f;
 	public AudioSource snd_underw1;
 	public AudioSource snd_underw2;
 	public AudioSource snd_shoot;
@@ -150,12 +150,12 @@ public class Player : MonoBehaviour
 		}
 		if (Global.PGun == 1) 
 		{ 
-			shootLenght = 200f;
+			shootLength = 200f;
 		}
 		// The AGun check comes after PGun, so owning both gives range 300.
 		if (Global.AGun == 1) 
 		{ 
-			shootLenght = 300f;
+			shootLength = 300f;
 		}
 		if (Global.Equipment == 1) 
 			Global.TimeWater = 1000;
@@ -402,8 +402,8 @@ public class Player : MonoBehaviour
 		(diver.transform.position.x - ARROW.transform.position.x)) +
 		Mathf.Abs ((diver.transform.position.z - ARROW.transform.position.z)* 
 			(diver.transform.position.z - ARROW.transform.position.z)));
-		// Beyond shootLenght the arrow is recalled, so gear upgrades set the harpoon reach.
-		if (radius > shootLenght) 
+		// Beyond shootLength the arrow is recalled, so gear upgrades set the harpoon reach.
+		if (radius > shootLength) 
 		{
 			shootingTimer = 0f;
 			AlignArrow ();
@@ -513,19 +513,19 @@ public class Player : MonoBehaviour
 				har.transform.Rotate(-1f,0,0);	
 			}
 		}
-		// tan tracks the gun's sideways offset in 0.1 steps between about -0.7 and 0.7; the move
+		// gunOffset moves in 0.1 steps between about -0.7 and 0.7; the gun's move
 		// is perpendicular to the diver's heading.
-		if (Input.GetKey (KeyCode.Y)&&(tan < 0.7f))
+		if (Input.GetKey (KeyCode.Y)&&(gunOffset < 0.7f))
 		{
-			tan+=0.1f;
+			gunOffset+=0.1f;
 			float x, z;
 			x = Mathf.Sin (angles) * 0.1f;
 			z = Mathf.Cos (angles) * 0.1f;
 			har.transform.position += new Vector3 (z, 0, -x);
 		}
-		if (Input.GetKey (KeyCode.H)&&(tan > -0.7f)) 
+		if (Input.GetKey (KeyCode.H)&&(gunOffset > -0.7f)) 
 		{
-			tan-=0.1f;
+			gunOffset-=0.1f;
 			float x, z;
 			x = Mathf.Sin (angles) * 0.1f;
 			z = Mathf.Cos (angles) * 0.1f;
@@ -545,7 +545,7 @@ public class Player : MonoBehaviour
 			{
 				snd_shoot.Play ();
 			}
-			shootingTimer = shootLenght;
+			shootingTimer = shootLength;
 			GameObject.Find ("har").GetComponent<Animation> ().Play ();
 		}
 
@@ -594,7 +594,7 @@ public class Player : MonoBehaviour
 							{
 								snd_shoot.Play ();
 							}
-							shootingTimer = shootLenght;
+							shootingTimer = shootLength;
 
 							GameObject.Find ("har").GetComponent<Animation> ().Play ();
 							}

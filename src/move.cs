@@ -171,26 +171,26 @@ public class move : MonoBehaviour {
 	{
 		float r=20f;
 		float i;
-		float tx,tz,mxz;
-		int mrr=0;
+		float tx,tz,lowest;
+		int lowestAngle=0;
 		float below=TerrY;
-		mxz=1000;
+		lowest=1000;
 		for(i=0f;i<360f;i+=30f)
 		{
 			tx=Mathf.Sin(0.0175f*i)*r+transform.position.x;
 			tz=Mathf.Cos(0.0175f*i)*r+transform.position.z;
 			GetHeight(tx,transform.position.y,tz);
 		
-			if(mxz>TerrY)
+			if(lowest>TerrY)
 			{
 			
 			if(TerrY<GameObject.Find("water_bottom").transform.position.y)
 			{
-				mxz=TerrY;
-				mrr=(int)i;
+				lowest=TerrY;
+				lowestAngle=(int)i;
 			}
 		}}
-		transform.eulerAngles=new Vector3(0,mrr,0);
+		transform.eulerAngles=new Vector3(0,lowestAngle,0);
 		TerrY=below;
 	}
 	/// <summary>
